@@ -44,6 +44,7 @@ public class fightNow : MonoBehaviour {
             mAnimator.Play("death");
             enemysound.Play();
             death = true;            
+            counterManager.ENEMY_COUNT++;
             mFightingController.speed = 0;
             // root is removed 3 seconds later, giving the death animation and sound time to play.
             Invoke("des", 3f);

@@ -36,6 +36,7 @@ public class levelfail : MonoBehaviour
         {
             mAnimator.Play("death");
             death = true;
+            counterManager.ENEMY_COUNT++;
             mFightingController.speed = 0;
             // The three-second delay lets the death animation play before root is removed.
             Invoke("des", 3.0f);
