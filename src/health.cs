@@ -43,7 +43,7 @@ public class health : MonoBehaviour
     void OnTriggerEnter(Collider col)
     {
 
-        if (col.gameObject.tag == "enemypunch")
+        if (col.gameObject.tag == "enemypunch" && healthImg.fillAmount > 0)
         {
             mAudioSource.Play();
             

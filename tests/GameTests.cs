@@ -223,6 +223,10 @@ public class GameTests
         Assert.True(life.PlayerDeath.isPlaying && life.mAnimator.played == "death" && !failed.activeSelf);
         Frames(1);
         Assert.True(failed.activeSelf);
+        // A punch after death replays nothing.
+        life.mAnimator.played = null;
+        player.SendMessage("OnTriggerEnter", Contact("enemypunch"));
+        Assert.Null(life.mAnimator.played);
     }
 
     [Theory]
