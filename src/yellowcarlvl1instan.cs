@@ -23,6 +23,6 @@ public class yellowcarlvl1instan : MonoBehaviour
 
     void intenteater()
     {
-        instentiateObj = (GameObject)Instantiate(redcar, transform.position + new Vector3(0, 0, 5), transform.rotation);
+        instentiateObj = Instantiate(redcar, transform.position + new Vector3(0, 0, 5), transform.rotation);
     }
 }
